@@ -23,7 +23,7 @@ namespace NumericalData.Interpolation.Data
         public DeltasContainer(PointsGrid grid, int centerIndex)
         {
             _grid = grid;
-            _offset = centerIndex - 1;
+            _offset = centerIndex;
             _deltas = new Dictionary<SearchPair, double>();
         }
 
@@ -41,14 +41,14 @@ namespace NumericalData.Interpolation.Data
             int index = pair.Index;
             int order = pair.Order;
 
-            if (order == 0)
+            if (order == 1)
             {
                 int indexUp = _offset + index + 1;
                 int indexDown = _offset + index;
 
                 double delta = _grid.Values[indexUp].Y - _grid.Values[indexDown].Y;
 
-                Save(index, 0, delta);
+                Save(index, 1, delta);
                 return delta;
             }
             else

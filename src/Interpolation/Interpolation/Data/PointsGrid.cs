@@ -63,7 +63,7 @@ namespace NumericalData.Interpolation.Data
                 pointsGrid = null;
                 _step = null;
             }
-            _step = GetStep(pts);
+            else _step = GetStep(pts);
         }
 
         public EquidistantPointsGrid(Points pts)
@@ -74,7 +74,7 @@ namespace NumericalData.Interpolation.Data
                 pointsGrid = null;
                 _step = null;
             }
-            _step = GetStep(pts);
+            else _step = GetStep(pts);
         }
 
         public double? Step
@@ -141,19 +141,18 @@ namespace NumericalData.Interpolation.Data
             info.lundin.math.ExpressionParser pd = new info.lundin.math.ExpressionParser();
 
             List<double> yValues = new List<double> (xPoints.Length);
-            Hashtable hash = new Hashtable();
+            pd.Values.Add(variableName, 0.0);
             double x;
 
             foreach (double point in xPoints)
             {
                 x = point;
-                hash.Add(variableName, x.ToString());
-                double value = pd.Parse(expression, hash);
+                pd.Values[variableName].SetValue(x);
+                double value = pd.Parse(expression);
                 if (double.IsNaN(value))
                     throw new Exception(String.Format("Function can't be calculated in {0}",x));
 
                 yValues.Add(value);
-                hash.Remove(variableName);
 
             }
 
@@ -176,7 +175,7 @@ namespace NumericalData.Interpolation.Data
             for (int i = 1; i < values.Count; i++)
             {
                 double h = values[i].X - values[i - 1].X;
-                if (h - step > 0.0000001)
+                if (Math.Abs(h - step) > 0.0000001)
                     return false;
             }
 

@@ -29,7 +29,7 @@ namespace NumericalData.Interpolation.Data.Methods
             return pts;
         }
 
-        public ExpressionContainer ExpressionContainer { get; set; }
+        public ExpressionContainer ExpressionContainer { get { return _container; } set { _container = value; } }
 
        
     }

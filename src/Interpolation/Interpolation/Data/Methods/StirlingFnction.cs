@@ -38,7 +38,7 @@ namespace NumericalData.Interpolation.Data.Methods
 
                 double ei2 = Ei(q, i) * q;
 
-                double d1 = 2 * i * ei2 * 
+                double d1 = 2 * i * Ei(q, i) * 
                     (delCont.GetDelta(-i, 2 * i - 1) + delCont.GetDelta(-i+1, 2 * i-1));
                 d1 /= 2;
                 double d2 = ei2 * delCont.GetDelta(-i, 2 * i);
@@ -57,7 +57,7 @@ namespace NumericalData.Interpolation.Data.Methods
             int index = 0;            
 
             for (double minDif = Math.Abs(x - _container.Grid.Values[index].X); 
-                minDif > Math.Abs(x-_container.Grid.Values[++index].X);
+                ++index < _container.Grid.Count && minDif > Math.Abs(x-_container.Grid.Values[index].X);
                 minDif = Math.Abs(x - _container.Grid.Values[index].X)) ;
             
             return index-1;

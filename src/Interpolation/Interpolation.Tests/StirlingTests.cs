@@ -23,6 +23,13 @@ namespace NumericalData.Interpolation.Tests
             container = new ExpressionContainer("x", "x", 0, 10, null, 1);
             Assert.False(container.IsValid);
             Assert.Equal("Grid is null", container.Status);
+
+            container = new ExpressionContainer("x", "x", 0, 2, new EquidistantPointsGrid(new double[][]
+            {
+                new double[] { 0, 0 }, new double[] { 1, 1 }, new double[] { 1.5, 2 }
+            }), 1);
+            Assert.False(container.IsValid);
+            Assert.Equal("Grid is not equidistant", container.Status);
         }
 
         [Fact]

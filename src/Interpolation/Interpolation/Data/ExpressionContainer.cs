@@ -34,6 +34,11 @@ namespace NumericalData.Interpolation.Data
                 _status = "Grid is null";
                 _expressionIsValid = false;
             }
+            else if (_ptsGrid.Values == null)
+            {
+                _status = "Grid is not equidistant";
+                _expressionIsValid = false;
+            }
             else
             {
                 _status = "Expression is Valid";

@@ -91,7 +91,7 @@ namespace NumericalData.Interpolation.Data
         {
             get
             {
-                if ((object)pointsGrid != null)
+                if (pointsGrid != null)
                     return pointsGrid.Count;
                 else return 0;
             }
@@ -142,11 +142,9 @@ namespace NumericalData.Interpolation.Data
 
             List<double> yValues = new List<double> (xPoints.Length);
             pd.Values.Add(variableName, 0.0);
-            double x;
 
-            foreach (double point in xPoints)
+            foreach (double x in xPoints)
             {
-                x = point;
                 pd.Values[variableName].SetValue(x);
                 double value = pd.Parse(expression);
                 if (double.IsNaN(value))
